@@ -15,6 +15,8 @@ using DevExpress.UserSkins;
 using DevExpress.XtraEditors;
 using Microsoft.Win32;
 using System.Reflection;
+using Excel = Microsoft.Office.Interop.Excel;
+using Office = Microsoft.Office.Core;
 
 
 namespace AddinExpress.AddIns.xlCommentsManager;
