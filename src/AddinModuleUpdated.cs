@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AddinExpress.AddIns.Common;
 using AddinExpress.AddIns.Common.XL;
-using AddinExpress.Extensions;
 using AddinExpress.MSO;
 using AddinExpress.XL;
 using DevExpress.LookAndFeel;
@@ -343,7 +342,7 @@ public partial class AddinModule : ADXAddinModule
 
 		if (cBars != null)
 		{
-			Marshal.ReleaseComObject(cBars);
+			adxUtils.ReleaseComObject(cBars);
 		}
 
 		cBars = null;
@@ -418,6 +417,21 @@ public partial class AddinModule : ADXAddinModule
 		adxExcelUtils.Initialize(ExcelApp);
 
 		ChangeSkin();
+	}
+
+	private void AddinModule_AddinStartupComplete(object sender, EventArgs e)
+	{
+		if (ExcelApp == null)
+			return;
+
+		Reg = new adxRegistry(Consts.ADXRegistryKey);
+		ResourcesManager.Initialize();
+
+		cBars = ExcelApp.CommandBars;
+		cBars.OnUpdate += ExcelCommandBarsOnUpdate;
+
+		ShowHelpAbout();
+		ShowTrialForm();
 	}
 
 	private void ExcelCommandBarsOnUpdate()

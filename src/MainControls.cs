@@ -14,7 +14,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
     /// Task-pane control that lists the active sheet's comments and edits the selected cell's
     /// comment. It learns of Excel changes only through ExcelSelectionChange and the polled
     /// ExcelCommandBarsOnUpdate. Every COM object it obtains is released with
-    /// Marshal.ReleaseComObject in a finally block.
+    /// adxUtils.ReleaseComObject in a finally block.
     /// </summary>
     public class MainControls : UserControl
 	{
@@ -113,13 +113,13 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (ActiveSheet != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(ActiveSheet);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ActiveSheet);
 				ActiveSheet = null;
 				if (Workbook != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Workbook);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Workbook);
 				Workbook = null;
 				if (Comments != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comments);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comments);
 				Comments = null;
 			}
 		}
@@ -155,7 +155,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 			}
 		}
@@ -607,10 +607,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 						finally
 						{
 							if (ReleaseAsr && asr != null)
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(asr);
+								AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(asr);
 							asr = null;
 							if (NewRange != null)
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(NewRange);
+								AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(NewRange);
 							NewRange = null;
 						}
 					}
@@ -621,7 +621,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (AddressRange != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(AddressRange);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(AddressRange);
 				AddressRange = null;
 			}
 		}
@@ -840,7 +840,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 			}
 			this.SetEditorVisibility(!string.IsNullOrEmpty(this.tEdit.Text));
@@ -867,7 +867,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Comment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
 			}
 			if (!bFilled)
@@ -900,7 +900,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Parent != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Parent);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Parent);
 			}
 			return null;
 		}
@@ -945,7 +945,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 			}
 			return null;
@@ -974,7 +974,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Cells != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Cells);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Cells);
 				Cells = null;
 			}
 			return null;
@@ -999,7 +999,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 			}
 			return null;
@@ -1028,7 +1028,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (TopCell != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(TopCell);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(TopCell);
 				TopCell = null;
 			}
 			return null;
@@ -1060,7 +1060,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
             finally
             {
                 if (Selection != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+                    AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
                 Selection = null;
             }
 		}
@@ -1117,16 +1117,16 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Comment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
 				if (TopCell != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(TopCell);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(TopCell);
 				TopCell = null;
 				if (MyShape != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(MyShape);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(MyShape);
 				MyShape = null;
 				if (MyTextFrame != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(MyTextFrame);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(MyTextFrame);
 				MyTextFrame = null;
 			}
 		}
@@ -1224,10 +1224,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 								finally
 								{
 									if (Comment != null)
-										System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+										AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 									Comment = null;
 									if (Cells != null)
-										System.Runtime.InteropServices.Marshal.ReleaseComObject(Cells);
+										AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Cells);
 									Cells = null;
 								}
 							}
@@ -1260,10 +1260,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 
 				this.SetCommentsTreeLabel();
 				if (ActiveSheet != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(ActiveSheet);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ActiveSheet);
 				ActiveSheet = null;
 				if (Comments != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comments);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comments);
 				Comments = null;
 			}
 		}
@@ -1298,10 +1298,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			{
 				this.CommentsTree.EndUpdate();
 				if (RefCells != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(RefCells);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(RefCells);
 				RefCells = null;
 				if (Comment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
 			}
 		}
@@ -1365,10 +1365,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (CurrentCell != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(CurrentCell);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CurrentCell);
 				CurrentCell = null;
 				if (CurrentComment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(CurrentComment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CurrentComment);
 				CurrentComment = null;
 			}    
 			this.SetToolBarButtonsEnabled();
@@ -1419,7 +1419,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 					{
 						this.SaveCommentText(Selection as Excel.Range, this.CopiedCommentText);
 						if (SavedCell != null)
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(SavedCell);
+						AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(SavedCell);
 						SavedCell = null;
 						// The comment just written on the selection's top-left cell is now the
 						// copy source.
@@ -1437,13 +1437,13 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 				if (SavedCell != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(SavedCell);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(SavedCell);
 				SavedCell = null;
 				if (SavedComment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(SavedComment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(SavedComment);
 				SavedComment = null;
 				this.SetToolBarButtonsEnabled();
 			}
@@ -1471,7 +1471,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 			}
 		}
@@ -1537,16 +1537,16 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (TopCell != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(TopCell);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(TopCell);
 				TopCell = null;
 				if (Comment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
 				if (MyShape != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(MyShape);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(MyShape);
 				MyShape = null;
 				if (Fill != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Fill);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Fill);
 				Fill = null;
 			}
 		}
@@ -1633,16 +1633,16 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (TopCell != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(TopCell);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(TopCell);
 				TopCell = null;
 				if (Comment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
 				if (MyShape != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(MyShape);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(MyShape);
 				MyShape = null;
 				if (Fill != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Fill);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Fill);
 				Fill = null;
 			}
 		}
@@ -1727,10 +1727,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 												finally
 												{
 													if (CurrentCell != null)
-														System.Runtime.InteropServices.Marshal.ReleaseComObject(CurrentCell);
+														AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CurrentCell);
 													CurrentCell = null;
 													if (ExCell != null)
-														System.Runtime.InteropServices.Marshal.ReleaseComObject(ExCell);
+														AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ExCell);
 													ExCell = null;
 												}
 											}
@@ -1740,7 +1740,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 								finally
 								{
 									if (Area != null)
-										System.Runtime.InteropServices.Marshal.ReleaseComObject(Area);
+										AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Area);
 									Area = null;
 								}
 							}
@@ -1755,13 +1755,13 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 				if (Cells != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Cells);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Cells);
 				Cells = null;
 				if (Areas != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Areas);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Areas);
 				Areas = null;
 				this.ExcelApp.ScreenUpdating = OldScreenUpdating;
 				this.ExcelApp.Cursor = Excel.XlMousePointer.xlDefault;
@@ -1825,10 +1825,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 											finally
 											{
 												if (CurrentCell != null)
-													System.Runtime.InteropServices.Marshal.ReleaseComObject(CurrentCell);
+													AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CurrentCell);
 												CurrentCell = null;
 												if (ExCell != null)
-													System.Runtime.InteropServices.Marshal.ReleaseComObject(ExCell);
+													AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ExCell);
 												ExCell = null;
 											}
 										}
@@ -1838,7 +1838,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 							finally
 							{
 								if (Area != null)
-									System.Runtime.InteropServices.Marshal.ReleaseComObject(Area);
+									AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Area);
 								Area = null;
 							}
 						}
@@ -1852,10 +1852,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Selection != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Selection);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 				if (Areas != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Areas);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Areas);
 				Areas = null;
 				this.ExcelApp.ScreenUpdating = OldScreenUpdating;
 				this.ExcelApp.Cursor = Excel.XlMousePointer.xlDefault;
@@ -1898,13 +1898,13 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Range != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Range);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range);
 				Range = null;
 				if (Font != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Font);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Font);
 				Font = null;
 				if (Comment != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Comment);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
 			}
 		}
@@ -1926,10 +1926,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Range != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Range);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range);
 				Range = null;
 				if (Range1 != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Range1);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range1);
 				Range1 = null;
 			}
 		}
@@ -1951,10 +1951,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Range != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Range);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range);
 				Range = null;
 				if (Range1 != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Range1);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range1);
 				Range1 = null;
 			}
 		}
@@ -2020,19 +2020,19 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			finally
 			{
 				if (Books != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Books);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Books);
 				Books = null;
 				if (ExTempBook != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(ExTempBook);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ExTempBook);
 				ExTempBook = null;
 				if (Sheets != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Sheets);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Sheets);
 				Sheets = null;
 				if (ExTempSheet != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(ExTempSheet);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ExTempSheet);
 				ExTempSheet = null;
 				if (Cells != null)
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(Cells);
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Cells);
 				Cells = null;
 				this.ExcelApp.Calculation = OldCalculation;
 				this.ExcelApp.ScreenUpdating = OldScreenUpdating;

@@ -83,7 +83,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			if (appObject != null)
 			{
 				appObject.Method3();
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(appObject);
+				adxUtils.ReleaseComObject(appObject);
 			}
 		}
 
