@@ -151,11 +151,10 @@ namespace AddinExpress.XL
 			this.Active = true;
 		}
 
-		/// <summary>The pane loses activation: focus went back to Excel.</summary>
+		/// <summary>The pane loses the focus; it stays the active pane of its window until hidden.</summary>
 		protected override void OnDeactivate(EventArgs e)
 		{
 			base.OnDeactivate(e);
-			this.Active = false;
 			this.ADXLeave?.Invoke(this, new ADXLeaveEventArgs());
 		}
 

@@ -133,6 +133,8 @@ namespace Microsoft.Office.Interop.Excel
 
 	public class Hyperlinks : List<Hyperlink>
 	{
+		public new Hyperlink this[int index] => base[index - 1];
+
 		public object Add(object Anchor, string Address, object SubAddress, object ScreenTip, object TextToDisplay)
 		{
 			var link = new Hyperlink { Anchor = (Range)Anchor, Address = Address, SubAddress = SubAddress, ScreenTip = ScreenTip };
