@@ -10,7 +10,6 @@ namespace AddinExpress.AddIns.Templates
 			this.HomePage = homePage;
 			this.BuyPage = buyPage;
 			this.Version = version;
-			this.HelpFile = helpFile;
 			this.Licence = licence;
 		}
 
@@ -19,7 +18,6 @@ namespace AddinExpress.AddIns.Templates
 		public string HomePage { get; }
 		public string BuyPage { get; }
 		public string Version { get; }
-		public string HelpFile { get; }
 		public object Licence { get; }
 	}
 }

@@ -7,8 +7,8 @@ namespace AddinExpress.AddIns.Templates
 {
 	/// <summary>
 	/// The frame of a task pane: a header on top, the inner panel that holds the pane's own
-	/// controls, and a bottom bar with the logo link and the About, Help, Support, Activate and
-	/// Options buttons.
+	/// controls, and a bottom bar with the logo link and the About, Help, Support and Activate
+	/// buttons.
 	/// </summary>
 	public class TaskPaneTemplate : XtraUserControl
 	{
@@ -23,10 +23,8 @@ namespace AddinExpress.AddIns.Templates
 		private readonly FlowLayoutPanel bottomBar = new FlowLayoutPanel();
 		private readonly Button bActivate;
 		private readonly Button bHelp;
-		private readonly Button bOptions;
 		private BarItemVisibility showActivateButton;
 		private BarItemVisibility showHelpButton;
-		private BarItemVisibility showOptionsButton;
 
 		public TaskPaneTemplate()
 		{
@@ -41,7 +39,6 @@ namespace AddinExpress.AddIns.Templates
 			this.bHelp = this.AddButton("bHelp", "Help", () => this.AdxHelpClick);
 			this.AddButton("bSupport", "Support", () => this.AdxSupportClick);
 			this.bActivate = this.AddButton("bActivate", "Activate", () => this.AdxActivateClick);
-			this.bOptions = this.AddButton("bOptions", "Options", () => null);
 			this.Controls.Add(this.InnerPanel);
 			this.Controls.Add(this.HeaderPanel);
 			this.Controls.Add(this.bottomBar);
@@ -62,11 +59,8 @@ namespace AddinExpress.AddIns.Templates
 			set { this.bHelp.Visible = (this.showHelpButton = value) != BarItemVisibility.Never; }
 		}
 
-		public BarItemVisibility ShowOptionsButton
-		{
-			get { return this.showOptionsButton; }
-			set { this.bOptions.Visible = (this.showOptionsButton = value) != BarItemVisibility.Never; }
-		}
+		/// <summary>This add-in has no options page, so no Options button is made.</summary>
+		public BarItemVisibility ShowOptionsButton { get; set; }
 
 		private Button AddButton(string name, string text, Func<ClickEventHandler> handler)
 		{

@@ -48,11 +48,9 @@ namespace AddinExpress.XL
 		public event ADXBeforeTaskPaneInstanceCreateEventHandler ADXBeforeTaskPaneInstanceCreate;
 
 		public List<ADXExcelTaskPanesCollectionItem> Items { get; } = new List<ADXExcelTaskPanesCollectionItem>();
-		public ADXAddinModule Owner { get; private set; }
-
+		/// <summary>The module that owns the panes; CreateTaskPanes finds it as the current instance.</summary>
 		public void SetOwner(ADXAddinModule owner)
 		{
-			this.Owner = owner;
 		}
 
 		/// <summary>Makes each pane for the active window by itself, unless a handler cancels it.</summary>

@@ -118,7 +118,6 @@ namespace DevExpress.XtraTreeList
 
 	public class FocusedNodeChangedEventArgs : EventArgs
 	{
-		public TreeListNode OldNode { get; internal set; }
 		public TreeListNode Node { get; internal set; }
 	}
 
@@ -188,7 +187,7 @@ namespace DevExpress.XtraTreeList
 			{
 				if (this.focusedNode == value)
 					return;
-				var e = new FocusedNodeChangedEventArgs { OldNode = this.focusedNode, Node = value };
+				var e = new FocusedNodeChangedEventArgs { Node = value };
 				this.focusedNode = value;
 				this.Selection.Clear();
 				if (value != null)

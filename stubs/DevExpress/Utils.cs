@@ -88,7 +88,7 @@ namespace DevExpress.Utils
 		}
 	}
 
-	/// <summary>Shows tips through a Windows Forms ToolTip with the delays set on it.</summary>
+	/// <summary>The tip settings of a control; an editor's or button's SuperTip shows through a Windows Forms ToolTip.</summary>
 	public class ToolTipController : Component
 	{
 		public ToolTipController(IContainer container)
@@ -96,26 +96,10 @@ namespace DevExpress.Utils
 			container.Add(this);
 		}
 
-		public System.Windows.Forms.ToolTip ToolTip { get; } = new System.Windows.Forms.ToolTip();
 		public ToolTipType ToolTipType { get; set; }
-
-		public int AutoPopDelay
-		{
-			get { return this.ToolTip.AutoPopDelay; }
-			set { this.ToolTip.AutoPopDelay = value; }
-		}
-
-		public int InitialDelay
-		{
-			get { return this.ToolTip.InitialDelay; }
-			set { this.ToolTip.InitialDelay = value; }
-		}
-
-		public int ReshowDelay
-		{
-			get { return this.ToolTip.ReshowDelay; }
-			set { this.ToolTip.ReshowDelay = value; }
-		}
+		public int AutoPopDelay { get; set; }
+		public int InitialDelay { get; set; }
+		public int ReshowDelay { get; set; }
 
 		internal static void SetTip(System.Windows.Forms.Control control, SuperToolTip tip)
 		{
