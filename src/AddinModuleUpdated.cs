@@ -447,6 +447,7 @@ public partial class AddinModule : ADXAddinModule
 				{
 					Excel.Window ew = ExcelApp.ActiveWindow;
 					int hwnd = (int)(ew.GetType().InvokeMember("Hwnd", BindingFlags.GetProperty, null, ew, null));
+					adxUtils.ReleaseComObject(ew);
 					IntPtr hHostWnd = (IntPtr)(i.GetType().InvokeMember("HostHandle", BindingFlags.NonPublic | BindingFlags.GetProperty | BindingFlags.Instance, null, i, null));
 					if ((IntPtr)hwnd == hHostWnd)
 						(i as CommentsManagerTaskPane).ExcelCommandBarsOnUpdate();
@@ -525,7 +526,7 @@ public partial class AddinModule : ADXAddinModule
 		}
 		set
 		{
-			SetButtonsPressed(false);
+			SetButtonsPressed(value);
 		}
 	}
 
@@ -632,9 +633,10 @@ public partial class AddinModule : ADXAddinModule
 				{
 					Excel.Window ew = ExcelApp.ActiveWindow;
 					int hwnd = (int)(ew.GetType().InvokeMember("Hwnd", BindingFlags.GetProperty, null, ew, null));
+					adxUtils.ReleaseComObject(ew);
 					IntPtr hHostWnd = (IntPtr)(i.GetType().InvokeMember("HostHandle", BindingFlags.NonPublic | BindingFlags.GetProperty | BindingFlags.Instance, null, i, null));
 					if ((IntPtr)hwnd == hHostWnd)
-						(i as CommentsManagerTaskPane).ExcelCommandBarsOnUpdate();
+						(i as CommentsManagerTaskPane).ExcelSelectionChange();
 				}
 			}
 		}

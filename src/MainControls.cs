@@ -652,9 +652,9 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			int bodyStart = string.Format(header, 0, 0, 0, 0, sourceURI, "").Length;
 			string htmlBody = "<meta http-equiv=\"content-type\" content=\"text/html; charset=utf-8\" />" +
 				string.Format("<HTML><HEAD></HEAD><BODY><!--StartFragment-->{0}<!--EndFragment--></BODY></HTML>", UnicodeToAunsi);
-			// The fragment is placed where its text first occurs in htmlBody. fragmentEnd adds its
+			// The fragment starts right after the StartFragment marker. fragmentEnd adds its
 			// length, which is a byte count as explained above.
-			int fragmentStart = bodyStart + htmlBody.IndexOf(UnicodeToAunsi);
+			int fragmentStart = bodyStart + htmlBody.IndexOf("<!--StartFragment-->") + "<!--StartFragment-->".Length;
 			int fragmentEnd = fragmentStart + UnicodeToAunsi.Length;
 			// The selection offsets reuse {2} and {3}, so the selection is the whole fragment.
 			// This header text must stay identical to `header` above, or bodyStart no longer
@@ -1173,7 +1173,8 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				try
 				{
 					ActiveSheet = ExcelApp.ActiveSheet;
-					if (ActiveSheet != null)
+					// A chart sheet has no comments, so the sweep below empties the tree.
+					if (ActiveSheet is Excel.Worksheet)
 					{
 						Comments = (ActiveSheet as Excel.Worksheet).Comments;
 						if (Comments != null)
@@ -1185,7 +1186,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 								Excel.Range Cells = null;
 								try
 								{
-									Comment = (ActiveSheet as Excel.Worksheet).Comments[j];
+									Comment = Comments[j];
 									if (Comment != null)
 									{
                                         if (!(Comment.Parent is Excel.Range))
@@ -1754,7 +1755,8 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			}
 			finally
 			{
-				if (Selection != null)
+				// For a single cell, Cells is the Selection object itself, released once below.
+				if (Selection != null && !object.ReferenceEquals(Selection, Cells))
 					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Selection);
 				Selection = null;
 				if (Cells != null)
@@ -2009,7 +2011,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 									}
 									this.AutoFitColumn(Cells, 1);
 									this.AutoFitColumn(Cells, 2);
-									for (int i = I; i > 1; i--)
+									for (int i = I - 1; i > 0; i--)
 										AutoFitRow(Cells, i);
 								}
 							}

@@ -56,26 +56,32 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			string resMetroskin = "AddinExpress.AddIns.xlCommentsManager.resources.skin_metro.png";
 			// Resource names must match the default namespace plus folder; a missing resource
 			// returns null, and Bitmap then throws.
+			// Each bitmap is a copy, since one made from a stream needs that stream open for its
+			// lifetime.
 			System.IO.Stream resStream = thisExe.GetManifestResourceStream(resBlack);
-			SkinBmpBlack = new System.Drawing.Bitmap(resStream);
+			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
+				SkinBmpBlack = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
 			resStream = null;
 
 			resStream = thisExe.GetManifestResourceStream(resSilver);
-			SkinBmpSilver = new System.Drawing.Bitmap(resStream);
+			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
+				SkinBmpSilver = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
 			resStream = null;
 
 			resStream = thisExe.GetManifestResourceStream(resBlue);
-			SkinBmpBlue = new System.Drawing.Bitmap(resStream);
+			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
+				SkinBmpBlue = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
 			resStream = null;
 
 			resStream = thisExe.GetManifestResourceStream(resMetroskin);
-			SkinBmpMetro = new System.Drawing.Bitmap(resStream);
+			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
+				SkinBmpMetro = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
 			resStream = null;
@@ -154,7 +160,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				case SkinParts.CommentCenterCenter:
 					return new Rectangle(8, 35, 55, 5);
 				case SkinParts.CommentCenterRight:
-					return new Rectangle(65, 35, 6, 4);
+					return new Rectangle(65, 35, 6, 5);
 				case SkinParts.CommentBottomLeft:
 					return new Rectangle(1, 42, 6, 28);
 				case SkinParts.CommentBottomCenter:

@@ -128,6 +128,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 						Consts.ProductHomePage, Consts.ProductBuyPage, version, HelpString, this.appObject);
 			AddinExpress.AddIns.Templates.aboutForm aboutFrom = new AddinExpress.AddIns.Templates.aboutForm(info);
             DialogResult ret = aboutFrom.ShowDialog();
+			aboutFrom.Dispose();
 			aboutFrom = null;
 			return ret;
 		}
@@ -139,7 +140,9 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			RegistratorInfo info = new RegistratorInfo(Consts.CompanyNameProduct + Consts.ProductName, GenerateSupportMail(),
 				Consts.ProductHomePage, Consts.ProductBuyPage, version, HelpString, this.appObject);
 			AddinExpress.AddIns.Templates.aboutForm aboutFrom = new AddinExpress.AddIns.Templates.aboutForm(info);
-			DialogResult ret = aboutFrom.ShowDialog();
+			aboutFrom.StartPosition = FormStartPosition.CenterParent;
+			DialogResult ret = aboutFrom.ShowDialog(centerInControl);
+			aboutFrom.Dispose();
 			aboutFrom = null;
 			return ret;
 		}

@@ -31,6 +31,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			if (regKey != null)
 			{
 				RegKey = regKey.CreateSubKey(@"Settings");
+				regKey.Close();
 			}
 
 			RegKeyADX = Registry.CurrentUser.OpenSubKey(@"Software\Add-in Express\Comments Manager for Excel", true);

@@ -91,6 +91,8 @@ namespace Tests
 				host.Cell("A1").AddComment("Header");
 				host.Excel.CommandBars.RaiseOnUpdate();
 				Assert.Equal(new object[] { "$A$1", "$A$2", "$B$3", "$B$4" }, host.Nodes("Cell"));
+				host.Excel.ActiveWorkbook.Charts.Add();
+				Assert.Equal("0 comments are on the current sheet", host.Count);
 			}
 		}
 

@@ -44,7 +44,7 @@ namespace Microsoft.Office.Interop.Excel
 		public Window ActiveWindow => this.activeWindow;
 		public Workbook ActiveWorkbook => this.activeWindow?.Workbook;
 		public object ActiveSheet => this.ActiveWorkbook?.activeSheet;
-		public object Selection => this.ActiveWorkbook?.activeSheet.selection;
+		public object Selection => (this.ActiveWorkbook?.activeSheet as Worksheet)?.selection;
 
 		public Range Union(Range Arg1, Range Arg2, object Arg3, object Arg4, object Arg5, object Arg6, object Arg7,
 			object Arg8, object Arg9, object Arg10, object Arg11, object Arg12, object Arg13, object Arg14, object Arg15,
@@ -65,7 +65,7 @@ namespace Microsoft.Office.Interop.Excel
 			this.commandBars.RaiseOnUpdate();
 		}
 
-		internal void RaiseSheetActivate(Worksheet sheet)
+		internal void RaiseSheetActivate(object sheet)
 		{
 			this.SheetActivate?.Invoke(sheet);
 			this.commandBars.RaiseOnUpdate();

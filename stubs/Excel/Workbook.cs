@@ -45,7 +45,7 @@ namespace Microsoft.Office.Interop.Excel
 	public class Workbook
 	{
 		internal readonly _Application app;
-		internal Worksheet activeSheet;
+		internal object activeSheet;
 		private readonly Sheets sheets;
 
 		internal Workbook(_Application app, string name, int hwnd)
@@ -60,6 +60,7 @@ namespace Microsoft.Office.Interop.Excel
 		public string Name { get; }
 		public string FullName => this.Name;
 		public Sheets Worksheets => this.sheets;
+		public Charts Charts => new Charts(this);
 		public Window Window { get; }
 
 		public void Close()
@@ -91,6 +92,29 @@ namespace Microsoft.Office.Interop.Excel
 			this.sheets.Add(sheet);
 			return sheet;
 		}
+	}
+
+	/// <summary>Chart sheets. Add makes one and activates it, as Excel does; a chart sheet has no cells or comments.</summary>
+	public class Charts
+	{
+		private readonly Workbook book;
+
+		internal Charts(Workbook book)
+		{
+			this.book = book;
+		}
+
+		public Chart Add()
+		{
+			var chart = new Chart();
+			this.book.activeSheet = chart;
+			this.book.app.RaiseSheetActivate(chart);
+			return chart;
+		}
+	}
+
+	public class Chart
+	{
 	}
 
 	public class Window
