@@ -504,11 +504,11 @@ public partial class AddinModule : ADXAddinModule
 		mbCommentsManager.Enabled = AEnabled;
 	}
 
-	private void SetButtonsPressed(bool APresed)
+	private void SetButtonsPressed(bool APressed)
 	{
-		rbCommentsManager.Pressed = APresed;
-		cbCommentsManager.State = APresed ? ADXMsoButtonState.msoButtonDown : ADXMsoButtonState.msoButtonUp;
-		mbCommentsManager.State = APresed ? ADXMsoButtonState.msoButtonDown : ADXMsoButtonState.msoButtonUp;
+		rbCommentsManager.Pressed = APressed;
+		cbCommentsManager.State = APressed ? ADXMsoButtonState.msoButtonDown : ADXMsoButtonState.msoButtonUp;
+		mbCommentsManager.State = APressed ? ADXMsoButtonState.msoButtonDown : ADXMsoButtonState.msoButtonUp;
 	}
 
 	public bool ButtonPressed

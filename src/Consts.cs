@@ -43,7 +43,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		/// Placeholders are address, subject and body, filled by GenerateSupportMail; subject and
 		/// body are URI-escaped before insertion.
 		/// </summary>
-		public const string SupporEmailRequestURI = "mailto:{0}?subject={1}&body={2}";
+		public const string SupportEmailRequestURI = "mailto:{0}?subject={1}&body={2}";
 		internal static string msgProtectViewMode = "This command is not available in Protected View.";
 		/// <summary>
 		/// Maps the activation flag to the suffix appended to the version string in support mails,

@@ -317,11 +317,11 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				this.standaloneBarDockControl.Bottom + this.GetSizeFromDpiInt(Graphic, 12));
 			this.tEdit.Location = new System.Drawing.Point(this.commentPicture.Left + 5, this.commentPicture.Top + 8);
 			this.tEdit.Size = new System.Drawing.Size(this.tEdit.Width, this.commentPicture.Size.Height - 32);
-			this.SetLablesLocations();
+			this.SetLabelsLocations();
 			Graphic.Dispose();
 		}
 
-		private void SetLablesLocations()
+		private void SetLabelsLocations()
 		{
 			this.lTreeCounts.Location = new Point(this.TreeBorderPanel.Left,
 				this.TreeBorderPanel.Top - this.lTreeCounts.Height - this.GetSizeFromDpiInt(5));
@@ -628,7 +628,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 
 		internal static string ConvertToHtmlFragment(string fragment)
 		{
-			string UnicodeToAunsi = string.Empty;
+			string UnicodeToAnsi = string.Empty;
 			if (fragment != string.Empty)
 			{
 				// Offsets in the HTML clipboard format count UTF-8 bytes. The UTF-8 bytes are read
@@ -637,7 +637,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				// is two UTF-8 bytes and becomes a two-char string.
 				Encoding ansiEnc = Encoding.GetEncoding(0);
 				byte[] utf8Bytes = Encoding.UTF8.GetBytes(fragment);
-				UnicodeToAunsi = ansiEnc.GetString(utf8Bytes);
+				UnicodeToAnsi = ansiEnc.GetString(utf8Bytes);
 			}
 
 			string sourceURI = "http://www.vendor.example/";
@@ -651,11 +651,11 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			// sourceURI.
 			int bodyStart = string.Format(header, 0, 0, 0, 0, sourceURI, "").Length;
 			string htmlBody = "<meta http-equiv=\"content-type\" content=\"text/html; charset=utf-8\" />" +
-				string.Format("<HTML><HEAD></HEAD><BODY><!--StartFragment-->{0}<!--EndFragment--></BODY></HTML>", UnicodeToAunsi);
+				string.Format("<HTML><HEAD></HEAD><BODY><!--StartFragment-->{0}<!--EndFragment--></BODY></HTML>", UnicodeToAnsi);
 			// The fragment starts right after the StartFragment marker. fragmentEnd adds its
 			// length, which is a byte count as explained above.
 			int fragmentStart = bodyStart + htmlBody.IndexOf("<!--StartFragment-->") + "<!--StartFragment-->".Length;
-			int fragmentEnd = fragmentStart + UnicodeToAunsi.Length;
+			int fragmentEnd = fragmentStart + UnicodeToAnsi.Length;
 			// The selection offsets reuse {2} and {3}, so the selection is the whole fragment.
 			// This header text must stay identical to `header` above, or bodyStart no longer
 			// points at the body.
@@ -1138,7 +1138,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			// 0, uses "comments are".
 			this.lTreeCaption.Text = string.Format("comment{0} {1} on the current sheet", (this.CommentsTree.Nodes.Count == 1 ? "" : "s"),
 				(this.CommentsTree.Nodes.Count == 1 ? "is" : "are"));
-            SetLablesLocations();
+            SetLabelsLocations();
 		}
 
 		private void SetAllNodesToDelete()

@@ -95,7 +95,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			System.Reflection.Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
 			string version = a.GetName().Version.ToString();
 			bool activated = ActivatedVersion;
-			string mailToStr = Consts.SupporEmailRequestURI;
+			string mailToStr = Consts.SupportEmailRequestURI;
 			string mailAddr = Consts.SupportMailAddress;
 			// Subject example: product name, "version", assembly version with T or R appended, a
 			// slash, then the Excel version.
@@ -126,10 +126,10 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			string version = asmExecuting.GetName().Version.ToString();
 			RegistratorInfo info = new RegistratorInfo(Consts.CompanyNameProduct + Consts.ProductName, GenerateSupportMail(),
 						Consts.ProductHomePage, Consts.ProductBuyPage, version, HelpString, this.appObject);
-			AddinExpress.AddIns.Templates.aboutForm aboutFrom = new AddinExpress.AddIns.Templates.aboutForm(info);
-            DialogResult ret = aboutFrom.ShowDialog();
-			aboutFrom.Dispose();
-			aboutFrom = null;
+			AddinExpress.AddIns.Templates.aboutForm aboutForm = new AddinExpress.AddIns.Templates.aboutForm(info);
+            DialogResult ret = aboutForm.ShowDialog();
+			aboutForm.Dispose();
+			aboutForm = null;
 			return ret;
 		}
 
@@ -139,11 +139,11 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			string version = asmExecuting.GetName().Version.ToString();
 			RegistratorInfo info = new RegistratorInfo(Consts.CompanyNameProduct + Consts.ProductName, GenerateSupportMail(),
 				Consts.ProductHomePage, Consts.ProductBuyPage, version, HelpString, this.appObject);
-			AddinExpress.AddIns.Templates.aboutForm aboutFrom = new AddinExpress.AddIns.Templates.aboutForm(info);
-			aboutFrom.StartPosition = FormStartPosition.CenterParent;
-			DialogResult ret = aboutFrom.ShowDialog(centerInControl);
-			aboutFrom.Dispose();
-			aboutFrom = null;
+			AddinExpress.AddIns.Templates.aboutForm aboutForm = new AddinExpress.AddIns.Templates.aboutForm(info);
+			aboutForm.StartPosition = FormStartPosition.CenterParent;
+			DialogResult ret = aboutForm.ShowDialog(centerInControl);
+			aboutForm.Dispose();
+			aboutForm = null;
 			return ret;
 		}
 
