@@ -441,16 +441,16 @@ public partial class AddinModule : ADXAddinModule
 			if (adxCommentsManagerTaskPane.TaskPaneInstances == null)
 				return;
 
-			foreach (ADXExcelTaskPane i in adxCommentsManagerTaskPane.TaskPaneInstances)
+			foreach (ADXExcelTaskPane pane in adxCommentsManagerTaskPane.TaskPaneInstances)
 			{
-				if (i != null)
+				if (pane != null)
 				{
-					Excel.Window ew = ExcelApp.ActiveWindow;
-					int hwnd = (int)(ew.GetType().InvokeMember("Hwnd", BindingFlags.GetProperty, null, ew, null));
-					adxUtils.ReleaseComObject(ew);
-					IntPtr hHostWnd = (IntPtr)(i.GetType().InvokeMember("HostHandle", BindingFlags.NonPublic | BindingFlags.GetProperty | BindingFlags.Instance, null, i, null));
+					Excel.Window activeWindow = ExcelApp.ActiveWindow;
+					int hwnd = (int)(activeWindow.GetType().InvokeMember("Hwnd", BindingFlags.GetProperty, null, activeWindow, null));
+					adxUtils.ReleaseComObject(activeWindow);
+					IntPtr hHostWnd = (IntPtr)(pane.GetType().InvokeMember("HostHandle", BindingFlags.NonPublic | BindingFlags.GetProperty | BindingFlags.Instance, null, pane, null));
 					if ((IntPtr)hwnd == hHostWnd)
-						(i as CommentsManagerTaskPane).ExcelCommandBarsOnUpdate();
+						(pane as CommentsManagerTaskPane).ExcelCommandBarsOnUpdate();
 				}
 			}
 		}
@@ -627,16 +627,16 @@ public partial class AddinModule : ADXAddinModule
 			if (adxCommentsManagerTaskPane.TaskPaneInstances == null)
 				return;
 
-			foreach (ADXExcelTaskPane i in adxCommentsManagerTaskPane.TaskPaneInstances)
+			foreach (ADXExcelTaskPane pane in adxCommentsManagerTaskPane.TaskPaneInstances)
 			{
-				if (i != null)
+				if (pane != null)
 				{
-					Excel.Window ew = ExcelApp.ActiveWindow;
-					int hwnd = (int)(ew.GetType().InvokeMember("Hwnd", BindingFlags.GetProperty, null, ew, null));
-					adxUtils.ReleaseComObject(ew);
-					IntPtr hHostWnd = (IntPtr)(i.GetType().InvokeMember("HostHandle", BindingFlags.NonPublic | BindingFlags.GetProperty | BindingFlags.Instance, null, i, null));
+					Excel.Window activeWindow = ExcelApp.ActiveWindow;
+					int hwnd = (int)(activeWindow.GetType().InvokeMember("Hwnd", BindingFlags.GetProperty, null, activeWindow, null));
+					adxUtils.ReleaseComObject(activeWindow);
+					IntPtr hHostWnd = (IntPtr)(pane.GetType().InvokeMember("HostHandle", BindingFlags.NonPublic | BindingFlags.GetProperty | BindingFlags.Instance, null, pane, null));
 					if ((IntPtr)hwnd == hHostWnd)
-						(i as CommentsManagerTaskPane).ExcelSelectionChange();
+						(pane as CommentsManagerTaskPane).ExcelSelectionChange();
 				}
 			}
 		}

@@ -378,7 +378,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				Rectangle nblockRect;
 				Rectangle nStretchBlockRect;
 				// Two pixels are left blank at the bottom to separate rows.
-				Rectangle nRightRect = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height - 2);
+				Rectangle nCellRect = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height - 2);
 				Rectangle nRight = new Rectangle(0, 0, 0, 0);
 				Rectangle nLeft = new Rectangle(0, 0, 0, 0);
 
@@ -390,9 +390,9 @@ namespace AddinExpress.AddIns.xlCommentsManager
 					else
 						if (e.Node == this.MouseOverNode)
 							nblockRect = ResourcesManager.GetSkinPart(SkinParts.OveredNodeRight);
-					nRight = new Rectangle(nRightRect.Right - GetSizeFromDpiInt(e.Graphics,
-						(int)nblockRect.Width), nRightRect.Y, GetSizeFromDpiInt(e.Graphics, (int)nblockRect.Width),
-						nRightRect.Height);
+					nRight = new Rectangle(nCellRect.Right - GetSizeFromDpiInt(e.Graphics,
+						(int)nblockRect.Width), nCellRect.Y, GetSizeFromDpiInt(e.Graphics, (int)nblockRect.Width),
+						nCellRect.Height);
 					e.Graphics.DrawImage(ResourcesManager.GetSkinBmp(), nRight, nblockRect, GraphicsUnit.Pixel);
 				}else
 					if (e.Column.VisibleIndex == 0)
@@ -403,8 +403,8 @@ namespace AddinExpress.AddIns.xlCommentsManager
 						else
 							if (e.Node == this.MouseOverNode)
 								nblockRect = ResourcesManager.GetSkinPart(SkinParts.OveredNodeLeft);
-						nLeft = new Rectangle(nRightRect.X, nRightRect.Y, GetSizeFromDpiInt(e.Graphics,
-							(int)nblockRect.Width), nRightRect.Height);
+						nLeft = new Rectangle(nCellRect.X, nCellRect.Y, GetSizeFromDpiInt(e.Graphics,
+							(int)nblockRect.Width), nCellRect.Height);
 						e.Graphics.DrawImage(ResourcesManager.GetSkinBmp(), nLeft, nblockRect, GraphicsUnit.Pixel);
 					}
 				nblockRect = ResourcesManager.GetSkinPart(SkinParts.NodeCenter);
@@ -415,14 +415,14 @@ namespace AddinExpress.AddIns.xlCommentsManager
 						nblockRect = ResourcesManager.GetSkinPart(SkinParts.OveredNodeCenter);
 				// nLeft and nRight stay zero-width in cells without a cap, so there the centre
 				// part fills the whole cell.
-				nStretchBlockRect = new Rectangle(nRightRect.X + nLeft.Width, nRightRect.Y,
-					nRightRect.Width - nLeft.Width - nRight.Width, nRightRect.Height);
+				nStretchBlockRect = new Rectangle(nCellRect.X + nLeft.Width, nCellRect.Y,
+					nCellRect.Width - nLeft.Width - nRight.Width, nCellRect.Height);
 				e.Graphics.DrawImage(ResourcesManager.GetSkinBmp(), nStretchBlockRect, nblockRect, GraphicsUnit.Pixel);
 
-				Rectangle TextBounds = nRightRect;
+				Rectangle TextBounds = nCellRect;
 				int LeftIndent = 4;
-				TextBounds = new Rectangle(nRightRect.X + LeftIndent, nRightRect.Y,
-					nRightRect.Width - LeftIndent, nRightRect.Height);
+				TextBounds = new Rectangle(nCellRect.X + LeftIndent, nCellRect.Y,
+					nCellRect.Width - LeftIndent, nCellRect.Height);
 				StringFormat CenterLeftStringFormat = e.Appearance.GetStringFormat();
 				CenterLeftStringFormat.Trimming = StringTrimming.EllipsisCharacter;
 				e.Appearance.DrawString(e.Cache, e.CellText, TextBounds, CenterLeftStringFormat);
@@ -460,18 +460,18 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		/// </summary>
 		private void CommentsTree_CalcNodeHeight(object sender, DevExpress.XtraTreeList.CalcNodeHeightEventArgs e)
 		{
-			int oneCharHeight = this.GetSizeFromDpiInt(28);
-			int itemSeparator = this.GetSizeFromDpiInt(20);
+			int minHeight = this.GetSizeFromDpiInt(28);
+			int lineHeight = this.GetSizeFromDpiInt(20);
 			int maxHeight = this.GetSizeFromDpiInt(60);
 			if (e.Node != null)
 				if (e.Node.GetValue(this.clmComment) != null)
 				{
 					string S = e.Node.GetValue(this.clmComment).ToString();
 					string[] parts = S.Split('\n');
-					int num = parts.Length;
-					int computedHeight = num * itemSeparator;
-					if (computedHeight < oneCharHeight)
-						computedHeight = oneCharHeight;
+					int lineCount = parts.Length;
+					int computedHeight = lineCount * lineHeight;
+					if (computedHeight < minHeight)
+						computedHeight = minHeight;
 					else
 						if (computedHeight > maxHeight)
 							computedHeight = maxHeight;
@@ -575,27 +575,27 @@ namespace AddinExpress.AddIns.xlCommentsManager
 					string AddressToSelectIt = this.GetNodeRangeAddress(node);
 					if (!string.IsNullOrEmpty(AddressToSelectIt))
 					{
-						Excel.Range NewRange = null;
-						Excel.Range asr = null;
-						bool ReleaseAsr = true;
+						Excel.Range PreviousRange = null;
+						Excel.Range NodeRange = null;
+						bool ReleaseNodeRange = true;
 						try
 						{
-							asr = AddinExpress.AddIns.Common.XL.adxRangeUtils.RangeByAddressLocal(
+							NodeRange = AddinExpress.AddIns.Common.XL.adxRangeUtils.RangeByAddressLocal(
 								AddressToSelectIt);
-							if (asr != null)
+							if (NodeRange != null)
 							{
 								// Ownership rule: the first range found becomes AddressRange and
 								// is kept. After that, each Union result replaces AddressRange,
-								// and the finally releases both the previous union (NewRange) and
+								// and the finally releases both the previous union (PreviousRange) and
 								// the range just found.
-								NewRange = AddressRange;
-								if (NewRange == null)
+								PreviousRange = AddressRange;
+								if (PreviousRange == null)
 								{
-									AddressRange = asr;
-									ReleaseAsr = false;
+									AddressRange = NodeRange;
+									ReleaseNodeRange = false;
 								}
 								else
-									AddressRange = this.ExcelApp.Union(NewRange, asr,
+									AddressRange = this.ExcelApp.Union(PreviousRange, NodeRange,
 										Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
 										Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
 										Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
@@ -606,12 +606,12 @@ namespace AddinExpress.AddIns.xlCommentsManager
 						}
 						finally
 						{
-							if (ReleaseAsr && asr != null)
-								AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(asr);
-							asr = null;
-							if (NewRange != null)
-								AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(NewRange);
-							NewRange = null;
+							if (ReleaseNodeRange && NodeRange != null)
+								AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(NodeRange);
+							NodeRange = null;
+							if (PreviousRange != null)
+								AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(PreviousRange);
+							PreviousRange = null;
 						}
 					}
 				}
@@ -1694,7 +1694,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 											for (int k = 1; k <= Rows; k++)
 											{
 												Excel.Range CurrentCell = null;
-												Excel.Comment ExCell = null;
+												Excel.Comment CellComment = null;
 												try
 												{
 													CurrentCell = Area[k, j] as Excel.Range;
@@ -1704,22 +1704,22 @@ namespace AddinExpress.AddIns.xlCommentsManager
 														// overwrites a formula.
 														if ((bool)CurrentCell.HasFormula)
 															continue;
-														ExCell = this.GetComment(CurrentCell);
+														CellComment = this.GetComment(CurrentCell);
 														object Str = string.Empty;
 														if (Replace)
-															Str = ExCell.Text(Missing.Value, Missing.Value, Missing.Value);
+															Str = CellComment.Text(Missing.Value, Missing.Value, Missing.Value);
 														else
 														{
 															// Range.Value is read and written late-bound with
 															// the English culture as the call's locale, so
 															// converting the value does not depend on the user's
 															// locale.
-															object cStr = CurrentCell.GetType().InvokeMember("Value", System.Reflection.BindingFlags.GetProperty, null,
+															object CellValue = CurrentCell.GetType().InvokeMember("Value", System.Reflection.BindingFlags.GetProperty, null,
 															CurrentCell, null, AddinExpress.AddIns.Common.XL.adxExcelUtils.Application.EnglishCulture);
                                                             // Add mode appends the comment right after the cell
                                                             // value with no separator. A value of "Total" with
                                                             // the comment "checked" gives "Totalchecked".
-                                                            Str = cStr + ExCell.Text(Missing.Value, Missing.Value, Missing.Value);
+                                                            Str = CellValue + CellComment.Text(Missing.Value, Missing.Value, Missing.Value);
 														}
 														CurrentCell.GetType().InvokeMember("Value", System.Reflection.BindingFlags.SetProperty, null,
 														CurrentCell, new Object[] { Str }, AddinExpress.AddIns.Common.XL.adxExcelUtils.Application.EnglishCulture);
@@ -1730,9 +1730,9 @@ namespace AddinExpress.AddIns.xlCommentsManager
 													if (CurrentCell != null)
 														AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CurrentCell);
 													CurrentCell = null;
-													if (ExCell != null)
-														AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ExCell);
-													ExCell = null;
+													if (CellComment != null)
+														AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CellComment);
+													CellComment = null;
 												}
 											}
 										}
@@ -1803,13 +1803,13 @@ namespace AddinExpress.AddIns.xlCommentsManager
 										for (int k = 1; k <= Rows; k++)
 										{
 											Excel.Range CurrentCell = null;
-											Excel.Comment ExCell = null;
+											Excel.Comment CellComment = null;
 											try
 											{
 												CurrentCell = Area[k, j] as Excel.Range;
 												if (CurrentCell != null)
 												{
-													ExCell = this.GetComment(CurrentCell);
+													CellComment = this.GetComment(CurrentCell);
 													// Text is the displayed, formatted value. For
 													// example, 0.5 shown as a percentage is copied as
 													// "50%".
@@ -1818,7 +1818,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 													// the cell text becomes the whole comment, so an
 													// empty cell deletes an existing comment. Otherwise
 													// the text is appended on a new line.
-													if ((Replace) || (ExCell == null))
+													if ((Replace) || (CellComment == null))
 														this.SaveCommentText(CurrentCell, Str);
 													else
 														this.InsertStringIntoComment(CurrentCell, Str);
@@ -1829,9 +1829,9 @@ namespace AddinExpress.AddIns.xlCommentsManager
 												if (CurrentCell != null)
 													AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CurrentCell);
 												CurrentCell = null;
-												if (ExCell != null)
-													AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(ExCell);
-												ExCell = null;
+												if (CellComment != null)
+													AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(CellComment);
+												CellComment = null;
 											}
 										}
 									}
@@ -1913,51 +1913,51 @@ namespace AddinExpress.AddIns.xlCommentsManager
 
 		private void AutoFitColumn(Excel.Range Cells, int Index)
 		{
-			Excel.Range Range = null;
-			Excel.Range Range1 = null;
+			Excel.Range Columns = null;
+			Excel.Range Column = null;
 			try
 			{
-				Range = Cells.Columns;
-				if (Range != null)
+				Columns = Cells.Columns;
+				if (Columns != null)
 				{
-					Range1 = Range[Index, Missing.Value] as Excel.Range;
-					if (Range1 != null)
-						Range1.AutoFit();
+					Column = Columns[Index, Missing.Value] as Excel.Range;
+					if (Column != null)
+						Column.AutoFit();
 				}
 			}
 			finally
 			{
-				if (Range != null)
-					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range);
-				Range = null;
-				if (Range1 != null)
-					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range1);
-				Range1 = null;
+				if (Columns != null)
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Columns);
+				Columns = null;
+				if (Column != null)
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Column);
+				Column = null;
 			}
 		}
 
 		private void AutoFitRow(Excel.Range Cells, int Index)
 		{
-			Excel.Range Range = null;
-			Excel.Range Range1 = null;
+			Excel.Range Rows = null;
+			Excel.Range Row = null;
 			try
 			{
-				Range = Cells.Rows;
-				if (Range != null)
+				Rows = Cells.Rows;
+				if (Rows != null)
 				{
-					Range1 = Range[Index, Missing.Value] as Excel.Range;
-					if (Range1 != null)
-						Range1.AutoFit();
+					Row = Rows[Index, Missing.Value] as Excel.Range;
+					if (Row != null)
+						Row.AutoFit();
 				}
 			}
 			finally
 			{
-				if (Range != null)
-					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range);
-				Range = null;
-				if (Range1 != null)
-					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Range1);
-				Range1 = null;
+				if (Rows != null)
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Rows);
+				Rows = null;
+				if (Row != null)
+					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Row);
+				Row = null;
 			}
 		}
 		
@@ -2001,17 +2001,17 @@ namespace AddinExpress.AddIns.xlCommentsManager
 								{
 									SetCellValue(Cells, 1, 1, "Cell address", true, null, "");
 									SetCellValue(Cells, 1, 2, "Comment text", true, null, "");
-									int I = 2;
+									int RowIndex = 2;
 									foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in CommentsTree.Nodes)
 									{
-										SetCellValue(Cells, I, 1, node.GetValue(clmCell).ToString(), false, ExTempSheet,
+										SetCellValue(Cells, RowIndex, 1, node.GetValue(clmCell).ToString(), false, ExTempSheet,
 											node.GetValue(clmFullAddress).ToString());
-										SetCellValue(Cells, I, 2, node.GetValue(clmComment).ToString(), false, null, "");
-										I++;
+										SetCellValue(Cells, RowIndex, 2, node.GetValue(clmComment).ToString(), false, null, "");
+										RowIndex++;
 									}
 									this.AutoFitColumn(Cells, 1);
 									this.AutoFitColumn(Cells, 2);
-									for (int i = I - 1; i > 0; i--)
+									for (int i = RowIndex - 1; i > 0; i--)
 										AutoFitRow(Cells, i);
 								}
 							}
