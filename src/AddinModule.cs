@@ -324,9 +324,9 @@ public partial class AddinModule : ADXAddinModule
 			XtraMessageBox.Show(
 				string.Format(" Sorry, {0} version {1} does not support your Microsoft Office version.\n\r\n\r" +
 				              "Please go to vendor.example website to check for updates or email to support@vendor.example.",
-				              "Comments Manager for Microsoft Excel",
+				              Consts.ProductName,
 				              productVersion),
-				"Comments Manager for Microsoft Excel",
+				Consts.ProductName,
 				MessageBoxButtons.OK,
 				MessageBoxIcon.Warning);
 

@@ -175,7 +175,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer | ControlStyles.OptimizedDoubleBuffer, true);
             InitializeComponent();
             // Runs after InitializeComponent so it replaces the designer text.
-            lBackgroundText.Text = "Enter text here to automatically add it as a comment";
+            lBackgroundText.Text = Consts.BackgroundEditorText;
 		}
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
             var color = "blue";
 			// Excel versions above 14 always get the black frame; older ones use blue except under
 			// the Silver or Black scheme.
-			if ((int)adxExcelUtils.Application.appVersion > 14 )
+			if (adxExcelUtils.Application.appVersion > ExcelVersion.Excel14)
 			{
 				color = "black";
 			}

@@ -198,7 +198,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
             Color ColumnColor = Color.FromArgb(101, 145, 191);
             // Host versions above 14 always use white. Older versions pick by colour scheme, and
             // schemes other than Black and Silver keep the default blue.
-            if ((int)AddinExpress.AddIns.Common.XL.adxExcelUtils.Application.appVersion > 14)
+            if (AddinExpress.AddIns.Common.XL.adxExcelUtils.Application.appVersion > AddinExpress.AddIns.Common.XL.ExcelVersion.Excel14)
                 ColumnColor = Color.White;
             else if (theme == MSO.OfficeColorScheme.Black)
                 ColumnColor = Color.FromArgb(123, 123, 123);
@@ -1481,8 +1481,8 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		{
 			OpenFileDialog FileDialog = new OpenFileDialog();
 			FileDialog.Multiselect = false;
-			FileDialog.Filter = "Picture Files|*.BMP;*.JPG;*.GIF;*.PNG";
-			FileDialog.Title = "Select Picture";
+			FileDialog.Filter = Consts.OpenImageFilter;
+			FileDialog.Title = Consts.OpenImageCaption;
 			if (FileDialog.ShowDialog() == DialogResult.OK)
 				InsertPictureIntoComment(CommentedCell, FileDialog.FileName);
 		}

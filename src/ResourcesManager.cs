@@ -47,7 +47,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			SetOfficeColorScheme();
 			IsMetroStyle = false;
 			// Application versions above 14 get the metro skin regardless of colour scheme.
-			if ((int)adxExcelUtils.Application.appVersion > 14)
+			if (adxExcelUtils.Application.appVersion > ExcelVersion.Excel14)
 				IsMetroStyle = true;
 			Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 			string resBlack = "AddinExpress.AddIns.xlCommentsManager.resources.skin_black.png";

@@ -34,9 +34,9 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				regKey.Close();
 			}
 
-			RegKeyADX = Registry.CurrentUser.OpenSubKey(@"Software\Add-in Express\Comments Manager for Excel", true);
+			RegKeyADX = Registry.CurrentUser.OpenSubKey(Consts.ADXRegistryKey, true);
 			if (RegKeyADX == null)
-				RegKeyADX = Registry.CurrentUser.CreateSubKey(@"Software\Add-in Express\Comments Manager for Excel");
+				RegKeyADX = Registry.CurrentUser.CreateSubKey(Consts.ADXRegistryKey);
 		}
 
 		public bool GetBoolRegistryValue(string ValueName)
