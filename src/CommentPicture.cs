@@ -34,9 +34,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
             picTopRight = new PictureBox();
             picBottomRight = new PictureBox();
             picCenterRight = new PictureBox();
-// ReSharper disable InconsistentNaming
             picCenterLeft = new PictureBox();
-// ReSharper restore InconsistentNaming
             picBottomCenter = new PictureBox();
             lBackgroundText = new Label();
             ((ISupportInitialize)(picBottomLeft)).BeginInit();
@@ -192,11 +190,11 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			{
 				color = "black";
 			}
-           else if (colorScheme == AddinExpress.MSO.OfficeColorScheme.ColorSchemeSilver )
+           else if (colorScheme == AddinExpress.MSO.OfficeColorScheme.Silver)
             {
                 color = "black";
             }
-            else if (colorScheme == AddinExpress.MSO.OfficeColorScheme.ColorSchemeBlack)
+            else if (colorScheme == AddinExpress.MSO.OfficeColorScheme.Black)
             {
                 color = "black";
             }

@@ -64,7 +64,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		/// </summary>
 		private int GetSizeFromDpiInt(Graphics g, int BaseSize)
 		{
-			float size = BaseSize * ((float)g.DpiX / 96.0f);
+			float size = BaseSize * (g.DpiX / 96.0f);
 			return Convert.ToInt32(size);
 		}
 

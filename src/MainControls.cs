@@ -276,7 +276,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 			this.tbPaste.Enabled = enabled ? pasteEnabled : false;
 			this.tbCopyFromCell.Enabled = enabled ? fromCellEnabled : false;
 			this.tbCopyToCell.Enabled = enabled ? toCellEnabled : false;
-			this.bExport.Enabled = this.CommentsTree.Nodes.Count == 0 ? false : true;
+			this.bExport.Enabled = this.CommentsTree.Nodes.Count != 0;
 		}
 
 		private void SetEditorVisibility(bool visible)
@@ -298,7 +298,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		/// </summary>
 		private int GetSizeFromDpiInt(Graphics g, int BaseSize)
 		{
-			float Result = BaseSize * ((float)g.DpiX / 96.0f);
+			float Result = BaseSize * (g.DpiX / 96.0f);
 			return System.Convert.ToInt32(Result);
 		}
 
@@ -391,7 +391,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 						if (e.Node == this.MouseOverNode)
 							nblockRect = ResourcesManager.GetSkinPart(SkinParts.OveredNodeRight);
 					nRight = new Rectangle(nCellRect.Right - GetSizeFromDpiInt(e.Graphics,
-						(int)nblockRect.Width), nCellRect.Y, GetSizeFromDpiInt(e.Graphics, (int)nblockRect.Width),
+						nblockRect.Width), nCellRect.Y, GetSizeFromDpiInt(e.Graphics, nblockRect.Width),
 						nCellRect.Height);
 					e.Graphics.DrawImage(ResourcesManager.GetSkinBmp(), nRight, nblockRect, GraphicsUnit.Pixel);
 				}else
@@ -404,7 +404,7 @@ namespace AddinExpress.AddIns.xlCommentsManager
 							if (e.Node == this.MouseOverNode)
 								nblockRect = ResourcesManager.GetSkinPart(SkinParts.OveredNodeLeft);
 						nLeft = new Rectangle(nCellRect.X, nCellRect.Y, GetSizeFromDpiInt(e.Graphics,
-							(int)nblockRect.Width), nCellRect.Height);
+							nblockRect.Width), nCellRect.Height);
 						e.Graphics.DrawImage(ResourcesManager.GetSkinBmp(), nLeft, nblockRect, GraphicsUnit.Pixel);
 					}
 				nblockRect = ResourcesManager.GetSkinPart(SkinParts.NodeCenter);
@@ -419,9 +419,8 @@ namespace AddinExpress.AddIns.xlCommentsManager
 					nCellRect.Width - nLeft.Width - nRight.Width, nCellRect.Height);
 				e.Graphics.DrawImage(ResourcesManager.GetSkinBmp(), nStretchBlockRect, nblockRect, GraphicsUnit.Pixel);
 
-				Rectangle TextBounds = nCellRect;
 				int LeftIndent = 4;
-				TextBounds = new Rectangle(nCellRect.X + LeftIndent, nCellRect.Y,
+				Rectangle TextBounds = new Rectangle(nCellRect.X + LeftIndent, nCellRect.Y,
 					nCellRect.Width - LeftIndent, nCellRect.Height);
 				StringFormat CenterLeftStringFormat = e.Appearance.GetStringFormat();
 				CenterLeftStringFormat.Trimming = StringTrimming.EllipsisCharacter;
@@ -803,16 +802,12 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		/// </summary>
 		public string StringToNewLines(string str)
 		{
-			string Result = str;
-			Result = Result.Replace("\n", System.Environment.NewLine);
-			return Result;
+			return str.Replace("\n", System.Environment.NewLine);
 		}
 
 		public string StringToNstr(string str)
 		{
-			string Result = str;
-			Result = Result.Replace(System.Environment.NewLine, "\n");
-			return Result;
+			return str.Replace(System.Environment.NewLine, "\n");
 		}
 
 		/// <summary>
@@ -1599,8 +1594,6 @@ namespace AddinExpress.AddIns.xlCommentsManager
 		{
 			Excel.Range TopCell = null;
 			Excel.Comment Comment = null;
-			Excel.Shape MyShape = null;
-			Excel.FillFormat Fill = null;
 			try
 			{
 				try
@@ -1639,12 +1632,6 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				if (Comment != null)
 					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Comment);
 				Comment = null;
-				if (MyShape != null)
-					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(MyShape);
-				MyShape = null;
-				if (Fill != null)
-					AddinExpress.AddIns.Common.adxUtils.ReleaseComObject(Fill);
-				Fill = null;
 			}
 		}
 		#endregion Insert

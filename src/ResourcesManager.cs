@@ -63,30 +63,25 @@ namespace AddinExpress.AddIns.xlCommentsManager
 				SkinBmpBlack = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
-			resStream = null;
 
 			resStream = thisExe.GetManifestResourceStream(resSilver);
 			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
 				SkinBmpSilver = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
-			resStream = null;
 
 			resStream = thisExe.GetManifestResourceStream(resBlue);
 			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
 				SkinBmpBlue = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
-			resStream = null;
 
 			resStream = thisExe.GetManifestResourceStream(resMetroskin);
 			using (System.Drawing.Bitmap resBmp = new System.Drawing.Bitmap(resStream))
 				SkinBmpMetro = new System.Drawing.Bitmap(resBmp);
 			if (resStream != null)
 				resStream.Dispose();
-			resStream = null;
 
-			thisExe = null;
 			// Only the skin current at start-up is made transparent; the other bitmaps keep their
 			// background colour.
 			SkinBmp.MakeTransparent();

@@ -19,9 +19,7 @@ namespace AddinExpress.MSO
 	{
 		Blue = 1,
 		Silver = 2,
-		Black = 3,
-		ColorSchemeSilver = Silver,
-		ColorSchemeBlack = Black
+		Black = 3
 	}
 
 	public class ADXErrorEventArgs : EventArgs
