@@ -497,13 +497,6 @@ public partial class AddinModule : ADXAddinModule
 		DoButtonClick();
 	}
 
-	private void SetButtonsEnabled(bool AEnabled)
-	{
-		rbCommentsManager.Enabled = AEnabled;
-		cbCommentsManager.Enabled = AEnabled;
-		mbCommentsManager.Enabled = AEnabled;
-	}
-
 	private void SetButtonsPressed(bool APressed)
 	{
 		rbCommentsManager.Pressed = APressed;
